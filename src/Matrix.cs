@@ -106,6 +106,7 @@ public class Matrix : MonoBehaviour
 
             if (!tempCell.isBlocked)
             {
+                currentCell = tempCell;
                 lastPlayerMovePosition.x = tempRow;
                 lastPlayerMovePosition.y = tempColumn;
             }
