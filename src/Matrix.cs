@@ -40,17 +40,9 @@ public class Matrix : MonoBehaviour
 
     public void InitializeMe(int startRow, int startColumn)
     {
-        Cell[,] cells = myCells;
-        int rowLength = cells.GetLength(0);
-        int colLength = cells.GetLength(1);
-
-        for (int i = 0; i < rowLength; i++)
+        foreach (Cell cell in myCells)
         {
-            for (int j = 0; j < colLength; j++)
-            {
-                Cell cell = cells[i, j];
-                cell.ResetMe();
-            }
+            cell.ResetMe();
         }
 
         this.startRow = startRow;
